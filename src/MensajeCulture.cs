@@ -76,12 +76,13 @@ public class MensajeCulture : IMensajeCulture
                     try
                     {
                         // A culture whose JSON resource is missing or unreadable throws here, and
-                        // that exception is discarded, so the culture simply ends up with no
-                        // messages.
+                        // the load fails with the culture named, instead of leaving it without messages.
                         AgregarTraducciones(cultura);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        throw new InvalidOperationException(
+                            $"No se pudieron cargar los mensajes para el idioma '{cultura.ObtenerNombre()}'.", ex);
                     }
                 });
 
@@ -123,7 +124,7 @@ public class MensajeCulture : IMensajeCulture
                        ?? new Dictionary<string, MensajeDTO>();
 
         mensajes
-            .ToDictionary(kvp => kvp.Key, kvp => kvp.Value, StringComparer.OrdinalIgnoreCase)
+            .ToDictionary(kvp => kvp.Key, kvp => kvp.Value)
             .ToList()
             .ForEach(item =>
             {
