@@ -49,7 +49,7 @@ public class MensajeCulture : IMensajeCulture
 
             if (idiomaExcluido is false)
             {
-                _culturesSeleccionadas.Add(new Culture(idioma));
+                _culturesSeleccionadas.Add(culture);
             }
         }
 
@@ -123,7 +123,6 @@ public class MensajeCulture : IMensajeCulture
                        ?? new Dictionary<string, MensajeDTO>();
 
         mensajes
-            .ToDictionary(kvp => kvp.Key, kvp => kvp.Value)
             .ToList()
             .ForEach(item =>
             {
