@@ -5,16 +5,9 @@ namespace Valvidor.Excepciones.Mensajes;
 /// </summary>
 public record Culture
 {
-    private readonly string _codigoCulture;
+    public string CodigoCulture { get; init; }
 
-    private readonly string _idioma;
-    public string CodigoCulture
-    {
-        get => _codigoCulture;
-        init => _codigoCulture = value;
-    }
-
-    public string Idioma => _idioma;
+    public string Idioma { get; }
 
 
     /// <summary>
@@ -25,7 +18,7 @@ public record Culture
     {
         // The language is derived from the normalized code, so "EN-US" and "en_us" both give "EN".
         CodigoCulture = NormalizarCulture(codigoCulture);
-        _idioma = EstablecerIdioma(CodigoCulture);
+        Idioma = EstablecerIdioma(CodigoCulture);
     }
 
     /// <summary>
